@@ -1,0 +1,30 @@
+using DiskCardGame;
+using InscryptionAPI.Card;
+
+namespace RandomCardGenerator
+{
+    public class ApplyDeathcardMod : CardAppearanceBehaviour
+    {
+        public override void ApplyAppearance()
+        {
+            // Skipping cards that already carry a death card mod stops the face being added again
+            // each time the appearance is applied.
+            if (!base.Card.Info.Mods.Exists(x => x.deathCardInfo != null))
+            {
+                // If a key is missing or unreadable, TryParse leaves zero or false, so the card
+                // still gets a default face.
+                int.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "HeadType"), out var headType);
+                bool.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "LostEye"), out var lostEye);
+                int.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "MouthType"), out var mouthType);
+                int.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "EyeType"), out var eyeType);
+                base.Card.Info.Mods.Add(new CardModificationInfo()
+                {
+					deathCardInfo = new DeathCardInfo((CompositeFigurine.FigurineType)headType, mouthType, eyeType)
+				    {
+					    lostEye = lostEye
+				    }
+                });
+            }
+        }
+    }
+}
