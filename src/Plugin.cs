@@ -120,7 +120,7 @@ namespace RandomCardGenerator
 			}
 			// Budget worked example: attack 2, no blood flag, statSwap 0, common and minSafeHealth
 			// 1 gives 6 + 3 - 1 = 8 points.
-			int statPoints = (attack * (hasBloodCost ? 1 : 3)) + (hasBloodCost ? 0 : attack - statSwap + Mathf.Max(attack - (statSwap + 1), 0)) + (israre ? 3 : 1) - 1 - (minSafeHealth * 2);
+			int statPoints = (attack * (hasBloodCost ? 1 : 3)) + (hasBloodCost ? 0 : attack - statSwap + Mathf.Max(attack - (statSwap + 1), 0)) + (israre ? 3 : 1) - (minSafeHealth * 2);
 
 			List<AbilityInfo> abilities = ScriptableObjectLoader<AbilityInfo>.AllData.FindAll(x => x.metaCategories.Contains(AbilityMetaCategory.Part1Modular));
 			abilities.RemoveAll(x => x.powerLevel > statPoints);
@@ -166,8 +166,8 @@ namespace RandomCardGenerator
 				PREFIX,
 				$"Random{(israre ? "Rare" : "")}Card{index}",
 				RandomlyGenerateNameBountyHunterStyle(rand),
-				hp,
 				att,
+				hp,
 				string.Empty);
 
 			card.AddAbilities(abilityList.ToArray());
@@ -296,9 +296,7 @@ namespace RandomCardGenerator
 			// or suffix is added.
 			if (prefixName.Length + name.Length <= 10)
 			{
-				// This choice uses CustomRandom rather than the seeded generator, so it can differ
-				// between launches even with the same seed.
-				if (CustomRandom.Bool())
+				if (rand.Next(0, 2) == 0)
 				{
 					name = $"{Localization.Translate(Plugin.NAME_PREFIXES[rand.Next(0, Plugin.NAME_PREFIXES.Length)])}{name}";
 				}
