@@ -47,11 +47,8 @@ namespace InscryptionAPI.Card
 
 		public static void SetExtendedProperty(this CardInfo card, string propertyName, object value) => extendedProperties.GetOrCreateValue(card)[propertyName] = value?.ToString();
 
-		public static string GetExtendedProperty(this CardInfo card, string propertyName)
-		{
-			extendedProperties.GetOrCreateValue(card).TryGetValue(propertyName, out string value);
-			return value;
-		}
+		public static string GetExtendedProperty(this CardInfo card, string propertyName) =>
+			extendedProperties.TryGetValue(card, out Dictionary<string, string> properties) && properties.TryGetValue(propertyName, out string value) ? value : null;
 	}
 
 	public static class CardAppearanceBehaviourManager
