@@ -13,10 +13,10 @@ namespace RandomCardGenerator
             {
                 // If a key is missing or unreadable, TryParse leaves zero or false, so the card
                 // still gets a default face.
-                int.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "HeadType"), out var headType);
-                bool.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "LostEye"), out var lostEye);
-                int.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "MouthType"), out var mouthType);
-                int.TryParse(CardExtensions.GetExtendedProperty(base.Card.Info, "EyeType"), out var eyeType);
+                int.TryParse(base.Card.Info.GetExtendedProperty("HeadType"), out var headType);
+                bool.TryParse(base.Card.Info.GetExtendedProperty("LostEye"), out var lostEye);
+                int.TryParse(base.Card.Info.GetExtendedProperty("MouthType"), out var mouthType);
+                int.TryParse(base.Card.Info.GetExtendedProperty("EyeType"), out var eyeType);
                 base.Card.Info.Mods.Add(new CardModificationInfo()
                 {
 					deathCardInfo = new DeathCardInfo((CompositeFigurine.FigurineType)headType, mouthType, eyeType)
