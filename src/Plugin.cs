@@ -108,19 +108,19 @@ namespace RandomCardGenerator
 
 		public static void RandomlyGenerateCard(Random rand, int index, bool israre)
 		{
-			bool hasBloodCost = rand.Next(0, 5) == 0;
-			// The upper bound of Next is exclusive: cards flagged hasBloodCost roll 2 to 8, the
+			bool hasBonesCost = rand.Next(0, 5) == 0;
+			// The upper bound of Next is exclusive: cards flagged hasBonesCost roll 2 to 8, the
 			// rest roll 1 to 2, or 1 to 3 one time in five.
-			int attack = rand.Next(hasBloodCost ? 2 : 1, hasBloodCost ? 9 : (rand.Next(0, 5) == 0 ? 4 : 3));
+			int attack = rand.Next(hasBonesCost ? 2 : 1, hasBonesCost ? 9 : (rand.Next(0, 5) == 0 ? 4 : 3));
 			int minSafeHealth = (rand.Next(0, 5) == 0 ? 0 : 1);
 			int statSwap = rand.Next(0, 2);
 			if (statSwap == 1)
 			{
 				statSwap = rand.Next(0, 2);
 			}
-			// Budget worked example: attack 2, no blood flag, statSwap 0, common and minSafeHealth
+			// Budget worked example: attack 2, no bones flag, statSwap 0, common and minSafeHealth
 			// 1 gives 6 + 3 - 1 = 8 points.
-			int statPoints = (attack * (hasBloodCost ? 1 : 3)) + (hasBloodCost ? 0 : attack - statSwap + Mathf.Max(attack - (statSwap + 1), 0)) + (israre ? 3 : 1) - (minSafeHealth * 2);
+			int statPoints = (attack * (hasBonesCost ? 1 : 3)) + (hasBonesCost ? 0 : attack - statSwap + Mathf.Max(attack - (statSwap + 1), 0)) + (israre ? 3 : 1) - (minSafeHealth * 2);
 
 			List<AbilityInfo> abilities = ScriptableObjectLoader<AbilityInfo>.AllData.FindAll(x => x.metaCategories.Contains(AbilityMetaCategory.Part1Modular));
 			abilities.RemoveAll(x => x.powerLevel > statPoints);
@@ -182,9 +182,9 @@ namespace RandomCardGenerator
 			{
 				card.AddMetaCategories(CardMetaCategory.ChoiceNode, CardMetaCategory.TraderOffer);
 			}
-			// The roll named hasBloodCost leads to a bones cost, and other cards get a blood cost
+			// Cards flagged hasBonesCost get a bones cost, and other cards get a blood cost
 			// equal to the rolled attack value.
-			if (hasBloodCost)
+			if (hasBonesCost)
 			{
 				card.SetBonesCost(attack);
 			} else
