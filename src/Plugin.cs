@@ -111,16 +111,16 @@ namespace RandomCardGenerator
 			bool hasBonesCost = rand.Next(0, 5) == 0;
 			// The upper bound of Next is exclusive: cards flagged hasBonesCost roll 2 to 8, the
 			// rest roll 1 to 2, or 1 to 3 one time in five.
-			int attack = rand.Next(hasBonesCost ? 2 : 1, hasBonesCost ? 9 : (rand.Next(0, 5) == 0 ? 4 : 3));
+			int cost = rand.Next(hasBonesCost ? 2 : 1, hasBonesCost ? 9 : (rand.Next(0, 5) == 0 ? 4 : 3));
 			int minSafeHealth = (rand.Next(0, 5) == 0 ? 0 : 1);
 			int statSwap = rand.Next(0, 2);
 			if (statSwap == 1)
 			{
 				statSwap = rand.Next(0, 2);
 			}
-			// Budget worked example: attack 2, no bones flag, statSwap 0, common and minSafeHealth
+			// Budget worked example: cost 2, no bones flag, statSwap 0, common and minSafeHealth
 			// 1 gives 6 + 3 - 1 = 8 points.
-			int statPoints = (attack * (hasBonesCost ? 1 : 3)) + (hasBonesCost ? 0 : attack - statSwap + Mathf.Max(attack - (statSwap + 1), 0)) + (israre ? 3 : 1) - (minSafeHealth * 2);
+			int statPoints = (cost * (hasBonesCost ? 1 : 3)) + (hasBonesCost ? 0 : cost - statSwap + Mathf.Max(cost - (statSwap + 1), 0)) + (israre ? 3 : 1) - (minSafeHealth * 2);
 
 			List<AbilityInfo> abilities = ScriptableObjectLoader<AbilityInfo>.AllData.FindAll(x => x.metaCategories.Contains(AbilityMetaCategory.Part1Modular));
 			abilities.RemoveAll(x => x.powerLevel > statPoints);
@@ -183,13 +183,13 @@ namespace RandomCardGenerator
 				card.AddMetaCategories(CardMetaCategory.ChoiceNode, CardMetaCategory.TraderOffer);
 			}
 			// Cards flagged hasBonesCost get a bones cost, and other cards get a blood cost
-			// equal to the rolled attack value.
+			// equal to the rolled cost.
 			if (hasBonesCost)
 			{
-				card.SetBonesCost(attack);
+				card.SetBonesCost(cost);
 			} else
 			{
-				card.SetBloodCost(attack);
+				card.SetBloodCost(cost);
 			}
 		}
 		public static void ApplyDeathcardAppearance(Random rand, CardInfo card)
