@@ -155,12 +155,12 @@ namespace RandomCardGenerator
 			// left gives 2 health and 1 extra attack.
 			int attackPoints = rand.Next(0, statPoints + 1);
 			statPoints -= attackPoints;
-			int attackUp = (statPoints / 2);
-			if (statPoints - (attackUp * 2) > 0)
+			int healthPoints = (statPoints / 2);
+			if (statPoints - (healthPoints * 2) > 0)
 			{
-				attackPoints += (statPoints - (attackUp * 2));
+				attackPoints += (statPoints - (healthPoints * 2));
 			}
-			int hp = attackUp + minSafeHealth;
+			int hp = healthPoints + minSafeHealth;
 			int att = 1 + attackPoints;
 			CardInfo card = InscryptionAPI.Card.CardManager.New(
 				PREFIX,
