@@ -290,11 +290,11 @@ namespace RandomCardGenerator
 
 		public static string RandomlyGenerateNameBountyHunterStyle(Random rand)
 		{
-			string prefixName = Localization.Translate(Plugin.NAMES[rand.Next(0, Plugin.NAMES.Length)]);
+			string firstName = Localization.Translate(Plugin.NAMES[rand.Next(0, Plugin.NAMES.Length)]);
 			string name = Localization.Translate(Plugin.NAMES[rand.Next(0, Plugin.NAMES.Length)]);
 			// The first name plus the second name must be ten characters or fewer before a prefix
 			// or suffix is added.
-			if (prefixName.Length + name.Length <= 10)
+			if (firstName.Length + name.Length <= 10)
 			{
 				if (rand.Next(0, 2) == 0)
 				{
@@ -305,7 +305,7 @@ namespace RandomCardGenerator
 					name = $"{name}{Localization.Translate(Plugin.NAME_SUFFIXES[rand.Next(0, Plugin.NAME_SUFFIXES.Length)])}";
 				}
 			}
-			return $"{prefixName} {name}";
+			return $"{firstName} {name}";
 		}
 	}
 }
